@@ -25,7 +25,7 @@ namespace DrawMethod_LBT_Z_KJ_N
                   // Offsets along the local X axis are the widths divided by Sin(a), so the
                   // slanted cut keeps true widths KJW1 and KJW2; at a = 30°, KJW1 = 100 gives l =
                   // 200. When a is zero the divisor is zero.
-                  double l = d["KJW1"] / Sin(a), w = d["KJW2"] / Sin(a);
+                  double l = kjw1 / Sin(a), w = kjw2 / Sin(a);
                   double x = d["x"], y = d["y"], z = d["z"];
                   // Top profile at depth -KJH1; its Y span runs from -(KJL2 - KJL1) to KJL1, so
                   // its length is KJL2.
